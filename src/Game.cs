@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// The scene's root and the program's start. Makes every manager on one inactive object, gives each
+/// the values its prefab would hold, then wakes them together.
+/// </summary>
+public class Game : MonoBehaviour
+{
+	public static Currency Currency { get; private set; }
+	public static Dealer Dealer { get; private set; }
+	public static StageLibrary StageLibrary { get; private set; }
+	public static ReplayManager ReplayManager { get; private set; }
+	public static ScreenManager ScreenManager { get; private set; }
+
+	void Awake()
+	{
+		GameObject managers = new GameObject("Managers");
+		managers.SetActive(false);
+
+		managers.AddComponent<DebugPanel>();
+		managers.AddComponent<DebugMemoryInfo>();
+
+		managers.SetActive(true);
+	}
+}
