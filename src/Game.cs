@@ -17,6 +17,11 @@ public class Game : MonoBehaviour
 		GameObject managers = new GameObject("Managers");
 		managers.SetActive(false);
 
+		Dealer = managers.AddComponent<Dealer>();
+		Dealer.m_items.Add(new Dealer.Item(0, "Jeep"));
+		Dealer.m_items.Add(new Dealer.Item(1, "APC"));
+		Dealer.m_items.Add(new Dealer.Item(2, "Tank"));
+		managers.AddComponent<AchievementManager>();
 		managers.AddComponent<DebugPanel>();
 		managers.AddComponent<DebugMemoryInfo>();
 
