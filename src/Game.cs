@@ -22,6 +22,13 @@ public class Game : MonoBehaviour
 		Dealer.m_items.Add(new Dealer.Item(1, "APC"));
 		Dealer.m_items.Add(new Dealer.Item(2, "Tank"));
 		managers.AddComponent<AchievementManager>();
+		managers.AddComponent<ZalnoviaAnalytics>();
+		ZalnoviaAds ads = managers.AddComponent<ZalnoviaAds>();
+		ads.m_bUseFuse = true;
+		ads.m_fuseZoneNames = new string[] { "Rewarded", "Interstitial", "Offers" };
+		ads.VideoAdNetworkList = new ZalnoviaAds.EVideoAdNetwork[] { ZalnoviaAds.EVideoAdNetwork.k_eFuse };
+		ads.InterstitialAdNetworkList = new ZalnoviaAds.EInterstitialAdNetwork[] { ZalnoviaAds.EInterstitialAdNetwork.k_eFuse };
+		ads.BannerAdNetworkList = new ZalnoviaAds.EBannerAdNetwork[0];
 		managers.AddComponent<DebugPanel>();
 		managers.AddComponent<DebugMemoryInfo>();
 

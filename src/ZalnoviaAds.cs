@@ -826,6 +826,7 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 			
 			FuseSDK.AdAvailabilityResponse -= OnFuseAdAvailabilityResponse;
 			FuseSDK.AdWillClose -= OnFuseAdWillClose;
+			FuseSDK.RewardedAdCompletedWithObject -= OnFuseRewardAdCompleted;
 		}
 	}
 
