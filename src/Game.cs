@@ -17,6 +17,14 @@ public class Game : MonoBehaviour
 		GameObject managers = new GameObject("Managers");
 		managers.SetActive(false);
 
+		Currency = managers.AddComponent<Currency>();
+		StageLibrary = managers.AddComponent<StageLibrary>();
+		StageLibrary.m_stages.Add(new StageInfo("Countryside", 1000));
+		StageLibrary.m_stages.Add(new StageInfo("Desert", 2500));
+		ReplayManager = managers.AddComponent<ReplayManager>();
+		ScreenManager = managers.AddComponent<ScreenManager>();
+		ScreenManager.m_confirmationPopup = managers.AddComponent<UIConfirmationPopup>();
+		ScreenManager.m_notEnoughPopupPremium = managers.AddComponent<UINotEnoughPopup>();
 		Dealer = managers.AddComponent<Dealer>();
 		Dealer.m_items.Add(new Dealer.Item(0, "Jeep"));
 		Dealer.m_items.Add(new Dealer.Item(1, "APC"));
@@ -29,6 +37,7 @@ public class Game : MonoBehaviour
 		ads.VideoAdNetworkList = new ZalnoviaAds.EVideoAdNetwork[] { ZalnoviaAds.EVideoAdNetwork.k_eFuse };
 		ads.InterstitialAdNetworkList = new ZalnoviaAds.EInterstitialAdNetwork[] { ZalnoviaAds.EInterstitialAdNetwork.k_eFuse };
 		ads.BannerAdNetworkList = new ZalnoviaAds.EBannerAdNetwork[0];
+		managers.AddComponent<VIPManager>();
 		managers.AddComponent<DebugPanel>();
 		managers.AddComponent<DebugMemoryInfo>();
 

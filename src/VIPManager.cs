@@ -66,7 +66,8 @@ public class VIPManager : MonoBehaviour
 
 	void Awake()
 	{
-
+		ApplyLatestABTestData();
+		ZalnoviaAnalytics.Get.ABTestDataReceived += ApplyLatestABTestData;
 	}
 
 	void Start()
