@@ -22,7 +22,7 @@ public class DebugPanel : ZalnoviaSingleton<DebugPanel>
 
 	void OnGUI()
 	{
-		foreach (var section in m_sections.OrderBy(pair => pair.Value.Key).ToList())
+		foreach (var section in m_sections.OrderBy(pair => pair.Value.Key))
 		{
 			GUILayout.Label(section.Key);
 			section.Value.Value();

@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 /// <summary>
 /// The game's one event hub: a routed id is dispatched through its EventHub under the id's name.

@@ -2,6 +2,7 @@
 // and gets its screen back as text, one line a label or button, and clicks buttons by caption.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 namespace UnityEngine
@@ -25,7 +26,7 @@ namespace UnityEngine
 			foreach (GameObject gameObject in GameObject.s_all.ToArray())
 			{
 				if (gameObject.m_active)
-					behaviours.AddRange(gameObject.m_components.FindAll(component => component is MonoBehaviour).ConvertAll(component => (MonoBehaviour)component));
+					behaviours.AddRange(gameObject.m_components.OfType<MonoBehaviour>());
 			}
 			for (int phase = 0; phase < 4; phase++)
 			{
