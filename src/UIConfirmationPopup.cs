@@ -2,10 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// A title and message with OK, or OK and Cancel. Text that starts with "~" is already localised;
-/// other text is a key. A button runs its action and closes the popup.
+/// A title and message with OK, or OK and Cancel.
 /// </summary>
-public class UIConfirmationPopup : MonoBehaviour
+public class UIConfirmationPopup : UIPopup<UIConfirmationPopup.ConfirmationPopupData>
 {
 	public class ConfirmationPopupData
 	{
@@ -27,13 +26,6 @@ public class UIConfirmationPopup : MonoBehaviour
 		}
 	}
 
-	ConfirmationPopupData m_data;
-
-	public void Open(ConfirmationPopupData data)
-	{
-		m_data = data;
-	}
-
 	void OnGUI()
 	{
 		ConfirmationPopupData data = m_data;
@@ -46,17 +38,5 @@ public class UIConfirmationPopup : MonoBehaviour
 			Close(data.m_onConfirm);
 		else if (!data.m_oneButton && GUILayout.Button(ZalnoviaCore.Localise("BUTTON_CANCEL")))
 			Close(null);
-	}
-
-	void Close(Action action)
-	{
-		m_data = null;
-		if (action != null)
-			action();
-	}
-
-	public static string Text(string text)
-	{
-		return text.StartsWith("~") ? text.Substring(1) : ZalnoviaCore.Localise(text);
 	}
 }

@@ -2,10 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Tells how much currency is missing and offers to buy it. Text as in UIConfirmationPopup; a button
-/// runs its action and closes the popup.
+/// Tells how much currency is missing and offers to buy it.
 /// </summary>
-public class UINotEnoughPopup : MonoBehaviour
+public class UINotEnoughPopup : UIPopup<UINotEnoughPopup.NotEnoughPopupData>
 {
 	public class NotEnoughPopupData
 	{
@@ -29,30 +28,16 @@ public class UINotEnoughPopup : MonoBehaviour
 		}
 	}
 
-	NotEnoughPopupData m_data;
-
-	public void Open(NotEnoughPopupData data)
-	{
-		m_data = data;
-	}
-
 	void OnGUI()
 	{
 		NotEnoughPopupData data = m_data;
 		if (data == null)
 			return;
 
-		GUILayout.Label(UIConfirmationPopup.Text(data.m_message) + " " + data.m_quantity);
-		if (GUILayout.Button(UIConfirmationPopup.Text(data.m_confirmationText)))
+		GUILayout.Label(Text(data.m_message) + " " + data.m_quantity);
+		if (GUILayout.Button(Text(data.m_confirmationText)))
 			Close(data.m_onConfirm);
 		else if (GUILayout.Button(ZalnoviaCore.Localise("BUTTON_CLOSE")))
 			Close(data.m_onClose);
-	}
-
-	void Close(Action action)
-	{
-		m_data = null;
-		if (action != null)
-			action();
 	}
 }
