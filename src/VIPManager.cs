@@ -70,6 +70,12 @@ public class VIPManager : MonoBehaviour
 		ZalnoviaAnalytics.Get.ABTestDataReceived += ApplyLatestABTestData;
 	}
 
+	void OnDestroy()
+	{
+		if (ZalnoviaSingleton<ZalnoviaAnalytics>.Exists)
+			ZalnoviaAnalytics.Get.ABTestDataReceived -= ApplyLatestABTestData;
+	}
+
 	void Start()
 	{
 

@@ -68,8 +68,8 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 	}
 	
 	/// <summary>
-	/// -2 until ShowAd or ShowBanner records a zone. OnFuseAdWillClose clears the cached flag of
-	/// this zone.
+	/// -2 until ShowAd, ShowBanner or a Fuse show records a zone. OnFuseAdWillClose clears the
+	/// cached flag of this zone.
 	/// </summary>
 	private int m_nShowingAdZone = -2;
 	private int m_nCurrentAdZone = -1;
@@ -193,6 +193,8 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 	
 	void OnDestroy()
 	{
+		if (ZalnoviaSingleton<ZalnoviaAnalytics>.Exists)
+			ZalnoviaAnalytics.Get.ABTestDataReceived -= ApplyLatestABTestData;
 		OnDestroy_Fuse();
 	}
 
@@ -854,6 +856,9 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 	
 	public void FuseCacheAd ()
 	{
+		if (!m_bUseFuse)
+			return;
+
 		// We only let one cache be pending at one time so we don't f- up the
 		// expectation arrays m_isZoneQueued and m_isZoneCached
 
@@ -886,7 +891,7 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 	
 	public bool IsFuseAdCached ()
 	{
-		bool bAdzone = IsZoneCached(CurrentAdZone);
+		bool bAdzone = m_bUseFuse && IsZoneCached(CurrentAdZone);
 		return (m_bUseFuse && bAdzone);
 		
 	}
@@ -922,6 +927,7 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 		
 		FuseSDK.ShowAdForZoneID(FuseZoneName(CurrentAdZone), null);
 		m_bShowingAd = true;
+		m_nShowingAdZone = CurrentAdZone;
 		return true;
 	}
 	
@@ -945,6 +951,7 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 		FuseSDK.ShowAdForZoneID(FuseZoneName(CurrentAdZone), customInfo);
 		// Stays true until OnFuseAdWillClose.
 		m_bShowingAd = true;
+		m_nShowingAdZone = CurrentAdZone;
 		return true;
 	}
 	
@@ -959,6 +966,7 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 			return false;
 		FuseSDK.ShowAdForZoneID(FuseZoneName(CurrentAdZone), null);
 		m_bShowingAd = true;
+		m_nShowingAdZone = CurrentAdZone;
 		return true;
 	}
 	
@@ -975,6 +983,7 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 		
 		FuseSDK.ShowAdForZoneID(FuseZoneName(CurrentAdZone), null);
 		m_bShowingAd = true;
+		m_nShowingAdZone = CurrentAdZone;
 		return true;
 	}
 	

@@ -63,6 +63,7 @@ public class AdsTests
 		Assert.Equal(50, amount);
 		Assert.Equal(1, closed);
 		Assert.False(ZalnoviaAds.IsShowingAd);
+		Assert.False(ads.IsVideoIncentiveAvailable(k_rewarded));
 		Assert.Equal(new[] { "VideoWatched [Reward, Coins], [Quantity, 50]" }, fuse.m_events);
 	}
 
@@ -132,6 +133,26 @@ public class AdsTests
 		PlayerLoop.Frame();
 		Assert.False(ads.IsAdCached(3));
 		Assert.Equal(string.Empty, ads.FuseZoneName(3));
+	}
+
+	[Fact]
+	public void AFuseEntryWithTheFuseToggleOffHasNothingCachedAndCachesNothing()
+	{
+		StartWithAds("Interstitial");
+		GameObject gameObject = new GameObject("Ads");
+		gameObject.SetActive(false);
+		ZalnoviaAds ads = gameObject.AddComponent<ZalnoviaAds>();
+		ads.m_fuseZoneNames = new string[] { "Interstitial" };
+		ads.VideoAdNetworkList = new[] { Video.k_eFuse };
+		ads.InterstitialAdNetworkList = new[] { Interstitial.k_eFuse };
+		ads.BannerAdNetworkList = new ZalnoviaAds.EBannerAdNetwork[0];
+		gameObject.SetActive(true);
+
+		ads.CacheAd(0);
+		ads.CacheVideoIncentive(0);
+		PlayerLoop.Frame();
+		Assert.False(ads.IsAdCached(0));
+		Assert.Equal(Video.k_eNone, ads.VideoIncentiveNetworkReady(0));
 	}
 
 	[Fact]
