@@ -390,6 +390,10 @@ public class VIPManager : MonoBehaviour
 		{
 			currency.StartPurchase(productName);
 		}
+		else
+		{
+			PurchaseComplete(false);
+		}
 	}
 
 	void OnStoreSetupFailed()
