@@ -28,7 +28,7 @@ public class DebugMemoryInfo : MonoBehaviour
 
 	public void RenderDebugPanel()
 	{
-		GUILayout.BeginVertical(new GUILayoutOption[0]);
+		GUILayout.BeginVertical();
 		string text;
 		int totalMemory = (int)GC.GetTotalMemory(false);
 		// Below 1024 bytes shows bytes, below 1024 KB shows whole KB, otherwise MB. For example,
@@ -46,27 +46,27 @@ public class DebugMemoryInfo : MonoBehaviour
 			}
 			else
 			{
-				text = string.Format("Used Memory: {0:F2}MB", (float)totalMemory / 1024f);
+				text = string.Format("Used Memory: {0:F2}MB", totalMemory / 1024f);
 			}
 		}
-		GUILayout.Label(text, new GUILayoutOption[0]);
+		GUILayout.Label(text);
 		// Shows the time between the last two collections seen. It only updates while the panel is
 		// being drawn.
 		if (GC.CollectionCount(0) != this.m_gcCount)
 		{
-			this.m_gcCount = (long)GC.CollectionCount(0);
+			this.m_gcCount = GC.CollectionCount(0);
 			this.m_millisecondsSinceLastGC = (int)this.m_gcCountStopwatch.ElapsedMilliseconds;
 			this.m_gcCountStopwatch.Stop();
 			this.m_gcCountStopwatch.Reset();
 			this.m_gcCountStopwatch.Start();
 		}
-		GUILayout.Label(string.Format("Seconds since last Garbage Collection: {0:F2}", (float)this.m_millisecondsSinceLastGC / 1000f), new GUILayoutOption[0]);
-		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		if (GUILayout.Button("Measure", new GUILayoutOption[0]))
+		GUILayout.Label(string.Format("Seconds since last Garbage Collection: {0:F2}", this.m_millisecondsSinceLastGC / 1000f));
+		GUILayout.BeginHorizontal();
+		if (GUILayout.Button("Measure"))
 		{
 			this.MeasureBaseLevelGC();
 		}
-		GUILayout.Label(string.Format("Base level garbage collect: {0:0.00}ms", this.m_gcMilliseconds), new GUILayoutOption[0]);
+		GUILayout.Label(string.Format("Base level garbage collect: {0:0.00}ms", this.m_gcMilliseconds));
 		GUILayout.EndHorizontal();
 		GUILayout.EndVertical();
 	}
@@ -82,6 +82,6 @@ public class DebugMemoryInfo : MonoBehaviour
 			GC.Collect();
 		stopwatch.Stop();
 		// Average per collection. For example, 250 ms total gives 2.50ms.
-		this.m_gcMilliseconds = (float)stopwatch.ElapsedMilliseconds / 100f;
+		this.m_gcMilliseconds = stopwatch.ElapsedMilliseconds / 100f;
 	}
 }
