@@ -42,7 +42,7 @@ public class VIPManager : MonoBehaviour
 		}
 	}
 
-	System.Nullable<DateTime> m_timer = null;
+	DateTime? m_timer = null;
 	/// <summary>
 	/// Starts at the daily allowance and is replaced each time a leaderboard or unlock response
 	/// carries "purchasesRemaining".
@@ -507,8 +507,6 @@ public class VIPManager : MonoBehaviour
 					List<object> opponentEntries = responseDictionary.GetList<object>("opponentBoard");
 
 					int stageDistance = stage.m_distance;
-					int mainCount = mainEntries.Count;
-					int opponentCount = opponentEntries.Count;
 
 					// Main entries come first so m_mainEntries is filled before any opponent entry
 					// looks up the same userId.
@@ -527,7 +525,7 @@ public class VIPManager : MonoBehaviour
 						float timeTaken = entryDictionary.GetFloat("timeTaken", 0);
 						string name = isPlayer ? ZalnoviaCore.Localise("LEADERBOARD_YOU") : entryDictionary.GetString("userName", string.Empty);
 						string userId = entryDictionary.GetString("userId", string.Empty);
-						int upgradeLevel = entryDictionary.GetInt("vehicleId", 0);
+						int vehicleId = entryDictionary.GetInt("vehicleId", 0);
 						int rank = entryDictionary.GetInt("rank", 0);
 
 						string socialID = "NONE";
@@ -539,7 +537,7 @@ public class VIPManager : MonoBehaviour
 						int prestigeLevel = 0;
 						if (entryDictionary.ContainsKey("prestigeValue"))
 						{
-							prestigeLevel = entryDictionary.GetInt("prestigeValue", (int)0);
+							prestigeLevel = entryDictionary.GetInt("prestigeValue", 0);
 						}
 
 						int separator = entryDictionary.GetInt("separator", 0);
@@ -557,7 +555,7 @@ public class VIPManager : MonoBehaviour
 						// Entries with no distance covered are dropped from both boards.
 						if (distanceCovered > 0)
 						{
-							Leaderboard.LeaderboardEntry entry = new Leaderboard.LeaderboardEntry(rank, name, timeTaken, distanceCovered, isPlayer, -1, isCompleted, socialID, Game.Dealer.GetItemById(upgradeLevel), false, prestigeLevel, userId, separator, isFinalEntry, isVip);
+							Leaderboard.LeaderboardEntry entry = new Leaderboard.LeaderboardEntry(rank, name, timeTaken, distanceCovered, isPlayer, -1, isCompleted, socialID, Game.Dealer.GetItemById(vehicleId), false, prestigeLevel, userId, separator, isFinalEntry, isVip);
 							if (isMainEntry)
 							{
 								if (!mainboardEntries.Contains(entry))
@@ -607,14 +605,13 @@ public class VIPManager : MonoBehaviour
 
 					if (responseDictionary.ContainsKey(k_vipTimeKey))
 					{
-						string ghostDuration = responseDictionary.GetString(k_vipTimeKey, string.Empty);
+						string seasonEnd = responseDictionary.GetString(k_vipTimeKey, string.Empty);
 						try
 						{
 							// Parses a UTC timestamp with milliseconds and a trailing Z. If
 							// parsing fails, the error is logged and Timer keeps its previous
 							// value.
-							DateTime ghostTime = DateTime.ParseExact(ghostDuration, "yyyy-MM-ddTHH:mm:ss.fff\\Z", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AdjustToUniversal | System.Globalization.DateTimeStyles.AssumeUniversal);
-							Timer = ghostTime;
+							Timer = DateTime.ParseExact(seasonEnd, "yyyy-MM-ddTHH:mm:ss.fff\\Z", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AdjustToUniversal | System.Globalization.DateTimeStyles.AssumeUniversal);
 						}
 						catch (Exception exception)
 						{
@@ -716,7 +713,7 @@ public class VIPManager : MonoBehaviour
 		get { return m_purchasesRemaining; }
 	}
 
-	public System.Nullable<DateTime> Timer
+	public DateTime? Timer
 	{
 		get { return m_timer; }
 		set { m_timer = value; } 
