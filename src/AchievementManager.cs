@@ -66,7 +66,7 @@ public class AchievementManager : MonoBehaviour
 
     public void TruckPurchased()
     {
-        bool acUnlocked = false;
+        bool apcUnlocked = false;
         bool tankUnlocked = false;
 
         var items = Game.Dealer.Items;
@@ -74,7 +74,7 @@ public class AchievementManager : MonoBehaviour
         {
             if (items[i].m_name == "APC" && items[i].IsUnlocked)
             {
-                acUnlocked = true;
+                apcUnlocked = true;
             }
             else if (items[i].m_name == "Tank" && items[i].IsUnlocked)
             {
@@ -84,7 +84,7 @@ public class AchievementManager : MonoBehaviour
 
         // The whole dealer list is rescanned, so once both are unlocked every later call reports
         // "Army" again.
-        if (acUnlocked && tankUnlocked)
+        if (apcUnlocked && tankUnlocked)
         {
             ZalnoviaSocial.Get.ReportAchievement("Army", 100f);
         }

@@ -72,7 +72,7 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 	/// cached flag of this zone.
 	/// </summary>
 	private int m_nShowingAdZone = -2;
-	private int m_nCurrentAdZone = -1;
+	private int m_nCurrentAdZone = k_nDefaultAdZone;
 	
 	[Header("AdColony")]
 	public bool	m_bUseAdColony = false;
@@ -891,8 +891,7 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 	
 	public bool IsFuseAdCached ()
 	{
-		bool bAdzone = m_bUseFuse && IsZoneCached(CurrentAdZone);
-		return (m_bUseFuse && bAdzone);
+		return m_bUseFuse && IsZoneCached(CurrentAdZone);
 		
 	}
 	
@@ -990,8 +989,8 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 	void OnFuseAdAvailabilityResponse(bool available, FuseMisc.FuseError error)
 	{
 		// NOTE: We only ever have ONE preload active at any time because we cache a raw
-		// value before calling FuseSDK.PreloadAdForZoneID - and check cache status before setting that value.
-		// m_pendingCacheZone.
+		// value before calling FuseSDK.PreloadAdForZoneID - and check cache status before setting that value,
+		// m_pendingPreloadedZone.
 
 		if (available)
 		{
@@ -1004,7 +1003,7 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 		// preload fails is tried again here.
 		m_pendingPreloadedZone = -2;
 
-		// For any unsestisifed requests...
+		// For any unsatisfied requests...
 		for (int n = ZalnoviaAdZone.k_nDefaultAdZone; n < FuseZoneNames.Length; n++)
 		{
 			// Zones are scanned from the default zone upward, and only the first queued, uncached
@@ -1031,7 +1030,7 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 		// before AdClosed fires, so a handler can show another ad straight away.
 		m_bShowingAd = false;
 
-		// For any unsestisifed requests...
+		// For any unsatisfied requests...
 		if (IsZoneQueued(m_nShowingAdZone) && m_pendingPreloadedZone == -2)
 		{
 			// A reload starts now only when nothing is in flight. Otherwise the queued flag waits
@@ -1056,8 +1055,7 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 				FuseMisc.RewardedInfo info = FuseSDK.GetRewardedInfoForZone(FuseZoneName(CurrentAdZone));
 				// Any exception from the SDK is logged and becomes -1, the same result as a zone
 				// without a reward.
-				int amount = info.RewardAmount;
-				return amount;
+				return info.RewardAmount;
 			}
 		}
 		catch (Exception e)
@@ -1075,8 +1073,7 @@ public class ZalnoviaAds : ZalnoviaSingleton<ZalnoviaAds>
 			if (FuseSDK.ZoneHasRewarded(FuseZoneName(CurrentAdZone)))
 			{
 				FuseMisc.RewardedInfo info = FuseSDK.GetRewardedInfoForZone(FuseZoneName(CurrentAdZone));
-				string itemName = info.RewardItem;
-				return itemName;
+				return info.RewardItem;
 			}
 		}
 		catch (Exception e)
